@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Calveren.Plugin;
-using MainFormWithIterface;
 using Xunit;
 
 namespace MainFormWithIterface.Tests
