@@ -111,7 +111,7 @@ namespace DrawMethod_LBT_3LB_Z_CT_0
                 }
                 // 6. 设置颜色
                 System.Drawing.Color color = (System.Drawing.Color)new WebColorConverter().ConvertFromString(s["color"]);
-                Tools.SetObjectColor(id, (int)color.R, (int)color.G, (int)color.B);           
+                Tools.SetObjectColor(id, color.R, color.G, color.B);
             });
         }
         
