@@ -97,10 +97,10 @@ namespace DrawMethod_LBT_3LB_Z_CT_0
 
                 CCreateObject.ObjectTransform_Z(id, beipianjiao);
 
-                // 4. 移动设备到结算点坐标
+                // 移动设备到结算点坐标
                 CCreateObject.ObjectMove(id, default(Point), new Point(x, y, z));
 
-                // 5. 添加Xdata
+                // 添加Xdata
                 foreach (var keyValuePair in s)
                 {
                     Tools.AddXData(id, keyValuePair.Key, keyValuePair.Value);
@@ -109,7 +109,7 @@ namespace DrawMethod_LBT_3LB_Z_CT_0
                 {
                     Tools.AddXData(id, keyValuePair.Key, keyValuePair.Value.ToString());
                 }
-                // 6. 设置颜色
+                // 设置颜色
                 System.Drawing.Color color = (System.Drawing.Color)new WebColorConverter().ConvertFromString(s["color"]);
                 Tools.SetObjectColor(id, color.R, color.G, color.B);
             });
