@@ -14,11 +14,11 @@ namespace DrawMethod_LBT_3LB_Z_CT_0
         /// <returns></returns>
         public (string[], Action<Dictionary<string, string>, Dictionary<string, double>, List<ulong>>) DrawMethod()
         {
-            string[] sArray = new string[]
+            string[] keys = new string[]
             {
                 "LBT_3LB_Z_CT_0"
             };
-            return (sArray, (Dictionary<string, string> s, Dictionary<string, double> d, List<ulong> tempIds) =>
+            return (keys, (Dictionary<string, string> s, Dictionary<string, double> d, List<ulong> tempIds) =>
             {
                 //abd: CT : Channel type（槽钢）
                 double CTH1 = d["CTH1"];//高度(宽度)
