@@ -24,7 +24,7 @@ namespace DrawMethod_LBT_3LB_Z_CT_0
                 double CTH1 = d["CTH1"];//高度(宽度)
                 double CTH2 = d["CTH2"];//两凸块长=LBT梁长
                 double CTL1 = d["CTL1"];//(第1个中轴线)至凸块最低点距离
-                double CTL2 = d["CTL2"];//上凸祄高度
+                double CTL2 = d["CTL2"];//上凸块高度
                 double CTL3 = d["CTL3"];//交点距下凸块高度
                 double CTW1 = d["CTW1"];//第１段宽度
                 double CTW2 = d["CTW2"];//下凸块宽度
